@@ -128,8 +128,12 @@ public class Level1Script : MonoBehaviour
 		}
 
 
-		//saves the last played score
+		//saves the last played score and the high score
 		PlayerPrefs.SetInt("Level1LastPlayedScore",score);
+		if (score>PlayerPrefs.GetInt("Level1HighSccore"))
+		{
+			PlayerPrefs.SetInt("Level1HighSccore",score);
+		}
 
 		//sets the current box face number
 		if (boxImage.transform.eulerAngles.z == 0)

@@ -126,8 +126,12 @@ public class Level2Script : MonoBehaviour
 			ballScriptObject.forceValue=900;
 		}
 
-		//saves the last played score
+		//saves the last played score and the high score
 		PlayerPrefs.SetInt("Level2LastPlayedScore",score);
+		if (score>PlayerPrefs.GetInt("Level2HighSccore"))
+		{
+			PlayerPrefs.SetInt("Level2HighSccore",score);
+		}
 
 		//sets the current box face number
 		if (boxImage.transform.eulerAngles.z == 0)

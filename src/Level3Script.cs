@@ -159,6 +159,10 @@ public class Level3Script : MonoBehaviour
         // Written every frame, so the saved value always equals the current score, even if the
         // round ends abruptly.
         PlayerPrefs.SetInt("Level3LastPlayedScore", score);
+        if (score > PlayerPrefs.GetInt("Level3HighSccore"))
+        {
+            PlayerPrefs.SetInt("Level3HighSccore", score);
+        }
 
         // The face is read from the box's actual angle, not from angleCount, so it lags behind a
         // button press until the Slerp has turned the box far enough.
@@ -169,7 +173,7 @@ public class Level3Script : MonoBehaviour
 
         if (boxImage.transform.eulerAngles.z >= -30)
         {
-            if (boxImage.transform.eulerAngles.z < 30)
+            if (boxImage.transform.eulerAngles.z < 30 || boxImage.transform.eulerAngles.z >= 330)
             {
                 currentBoxFaceNumber = 1;
             }

@@ -157,6 +157,10 @@ public class Level4Script : MonoBehaviour
 
         // Saved every frame under this level's own key, so it always holds the latest score.
         PlayerPrefs.SetInt("Level4LastPlayedScore", score);
+        if (score > PlayerPrefs.GetInt("Level4HighSccore"))
+        {
+            PlayerPrefs.SetInt("Level4HighSccore", score);
+        }
 
         // The face comes from the box's real angle, so it trails a button press until the rotation
         // has moved into the next band.
@@ -167,7 +171,7 @@ public class Level4Script : MonoBehaviour
 
         if (boxImage.transform.eulerAngles.z >= -25.7f)
         {
-            if (boxImage.transform.eulerAngles.z < 25.7f)
+            if (boxImage.transform.eulerAngles.z < 25.7f || boxImage.transform.eulerAngles.z >= 334.1f)
             {
                 currentBoxFaceNumber = 1;
             }

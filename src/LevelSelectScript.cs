@@ -62,5 +62,10 @@ public class LevelSelectScript : MonoBehaviour {
 		
 	}
 
+	// The level buttons: a tap on a shown polygon stores the chosen level.
+	public void SelectLevelButton (int level) {
+		PlayerPrefs.SetInt ("LevelSelected", level);
+	}
+
 
 }
