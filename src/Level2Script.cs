@@ -107,20 +107,20 @@ public class Level2Script : MonoBehaviour
 			ballScriptObject.ballBody.gravityScale=3.25f;
 			ballScriptObject.forceValue=800;
 		}
-		//speed 10
-		if (score==90)
+		//speed 11
+		if (score==100)
 		{
 			ballScriptObject.ballBody.gravityScale=3.5f;
 			ballScriptObject.forceValue=850;
 		}
-		//speed 10
-		if (score==100)
+		//speed 12
+		if (score==110)
 		{
 			ballScriptObject.ballBody.gravityScale=3.75f;
 			ballScriptObject.forceValue=875;
 		}
-		//speed 10
-		if (score==110)
+		//speed 13
+		if (score==120)
 		{
 			ballScriptObject.ballBody.gravityScale=4;
 			ballScriptObject.forceValue=900;
@@ -205,12 +205,12 @@ public class Level2Script : MonoBehaviour
 		{
 			readySetGoText.text="Go";
 		}
-		else if (gametime>=4 && gametime<=5)
+		else if (gametime>=4 && gametime<=5 && !levelreadyBool)
 		{
 			readySetGoText.text="";
 			levelreadyBool=true;
 			gamePauseBool=false;
-			// The ball is released between 4 and 5 seconds.
+			// The ball is released once, on the first frame from 4 seconds.
 			ballScriptObject.ballImage.transform.GetComponent<Rigidbody2D>().isKinematic=false;
 		}
 

@@ -135,20 +135,20 @@ public class Level3Script : MonoBehaviour
         }
 
 
-        if (score == 90)
+        if (score == 100)
         {
             ballScriptObject.ballBody.gravityScale = 3.5f;
             ballScriptObject.forceValue = 850;
         }
 
 
-        if (score == 100)
+        if (score == 110)
         {
             ballScriptObject.ballBody.gravityScale = 3.75f;
             ballScriptObject.forceValue = 875;
         }
 
-        if (score == 110)
+        if (score == 120)
         {
             ballScriptObject.ballBody.gravityScale = 4f;
             ballScriptObject.forceValue = 900;
@@ -260,11 +260,11 @@ public class Level3Script : MonoBehaviour
         {
             readySetGoText.text = "Go";
         }
-        else if (gametime >= 4 && gametime <= 5)
+        else if (gametime >= 4 && gametime <= 5 && !levelreadyBool)
         {
             readySetGoText.text = "";
-            // This branch runs on every frame between 4 and 5 seconds. After 5 seconds no intro
-            // branch matches, and these flags keep their last values.
+            // This branch runs once, on the first frame from 4 seconds, so a game over before 5
+            // seconds stays. After that these flags keep their last values.
             levelreadyBool = true;
             gamePauseBool = false;
             ballScriptObject.ballImage.transform.GetComponent<Rigidbody2D>().isKinematic = false;

@@ -133,20 +133,20 @@ public class Level4Script : MonoBehaviour
         }
 
 
-        if (score == 90)
+        if (score == 100)
         {
             ballScriptObject.ballBody.gravityScale = 3.5f;
             ballScriptObject.forceValue = 850;
         }
 
 
-        if (score == 100)
+        if (score == 110)
         {
             ballScriptObject.ballBody.gravityScale = 3.75f;
             ballScriptObject.forceValue = 875;
         }
 
-        if (score == 110)
+        if (score == 120)
         {
             ballScriptObject.ballBody.gravityScale = 4f;
             ballScriptObject.forceValue = 900;
@@ -264,11 +264,11 @@ public class Level4Script : MonoBehaviour
         {
             readySetGoText.text = "Go";
         }
-        else if (gametime >= 4 && gametime <= 5)
+        else if (gametime >= 4 && gametime <= 5 && !levelreadyBool)
         {
             readySetGoText.text = "";
-            // Runs on every frame from 4 to 5 seconds. After that these flags keep their last
-            // values.
+            // Runs once, on the first frame from 4 seconds, so a game over before 5 seconds stays.
+            // After that these flags keep their last values.
             levelreadyBool = true;
             gamePauseBool = false;
             ballScriptObject.ballImage.transform.GetComponent<Rigidbody2D>().isKinematic = false;

@@ -75,6 +75,22 @@ public class GameTests
         Assert.Equal(1, PlayerPrefs.GetInt("Level" + level + "HighSccore"));
     }
 
+    // The first landing comes before 5 s, while the countdown still runs.
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    [InlineData(3)]
+    [InlineData(4)]
+    public void AMismatchOnTheFirstLandingEndsTheRound(int level)
+    {
+        host.Load("Level" + level);
+        host.Run(4.5f);
+        host.Command("left");
+        host.Run(1.5f);
+        Assert.Equal(1, Count("sound AlarmAudio"));
+        Assert.True(host.Find("Ball").GetComponent<Rigidbody2D>().isKinematic);
+    }
+
     [Fact]
     public void TheBestScoreIsKeptOverALowerRound()
     {
