@@ -331,7 +331,7 @@ public class Level4Script : MonoBehaviour
         }
         else if (angleCount == 5)
         {
-            targetAngle = (205.6f);
+            targetAngle = 205.6f;
         }
         else if (angleCount == 6)
         {
@@ -340,7 +340,7 @@ public class Level4Script : MonoBehaviour
         else if (angleCount == 7)
         {
             // The rounded step means seven presses reach 0 again through the wrap, not 359.8.
-            targetAngle = (308.4f);
+            targetAngle = 308.4f;
         }
     }
 
@@ -381,15 +381,15 @@ public class Level4Script : MonoBehaviour
         }
         else if (angleCount == 5)
         {
-            targetAngle = (205.6f);
+            targetAngle = 205.6f;
         }
         else if (angleCount == 6)
         {
-            targetAngle = (257f);
+            targetAngle = 257f;
         }
         else if (angleCount == 7)
         {
-            targetAngle = (308.4f);
+            targetAngle = 308.4f;
         }
 
     }
