@@ -44,10 +44,7 @@ public class BallScript : MonoBehaviour
 			currentPosition=transform.localPosition.y;
 			// x is forced to 0 and y is clamped to the range -1000 to 100, so the ball only moves
 			// vertically and never rises above 100.
-			transform
-			.localPosition=new Vector2(
-				0,
-				Mathf.Clamp(transform.localPosition.y,-1000f, 100f));
+			transform.localPosition=new Vector2(0,Mathf.Clamp(transform.localPosition.y,-1000f, 100f));
 			if (transform.localPosition.y>=98)
 			{
 				// Within 2 units of the ceiling the ball gets a downward push.

@@ -42,10 +42,7 @@ public class Level3BallScript : MonoBehaviour
 			currentPosition=transform.localPosition.y;
 			// x is forced to 0 and y is clamped to the range -1000 to 100, so the ball only moves
 			// vertically.
-			transform
-			.localPosition=new Vector2(
-				0,
-				Mathf.Clamp(transform.localPosition.y,-1000f, 100f));
+			transform.localPosition=new Vector2(0,Mathf.Clamp(transform.localPosition.y,-1000f, 100f));
 			if (transform.localPosition.y>=98)
 			{
 				ballBody.AddRelativeForce(Vector2.up* -forceValue);

@@ -92,9 +92,9 @@ public class Level4BallScript : MonoBehaviour {
 				// same colour.
 				if (level4ScriptObject.score % 10 != 0) {
 
-					// Random.Range with ints excludes the upper bound, giving colours 0 to 6; the
-					// assignment also sets the colour the next bounce is checked against.
-					ballImage.sprite = ballColourSprite [(ballColourNumber = Random.Range (0, 7))];
+					// Random.Range with ints excludes the upper bound, giving colours 0 to 6.
+					ballColourNumber = Random.Range (0, 7);
+					ballImage.sprite = ballColourSprite [ballColourNumber];
 				}
 
 					}
